@@ -92,7 +92,7 @@ public class Boss : MonoBehaviour
             Destroy(_bloodBar.gameObject);
         }
     }
-    void ApplyPlayDamage(int damage)
+    void ApplyPlayDamage(float damage)
     {
         _currentHealth -= damage;
         _flash.Flash();

@@ -109,8 +109,7 @@ public class Bullet : MonoBehaviour {
 					_currentDamage=PlayerManager.playerAttribute[PlayerManager.currentTank].weaponsPercentage[10];
 				else
 					_currentDamage=PlayerManager.playerAttribute[PlayerManager.currentTank].weaponsPercentage[PlayerManager.playerAttribute[PlayerManager.currentTank].weaponsLevel];
-				// Damage is sent by message so targets without ApplyPlayDamage are ignored; Boss
-				// takes an int, so a float value may not bind.
+				// Damage is sent by message so targets without ApplyPlayDamage are ignored.
 				if(UIManager.bossInvincible==false)
 					other.gameObject.SendMessage("ApplyPlayDamage",_currentDamage,SendMessageOptions.DontRequireReceiver);
 				

@@ -178,9 +178,15 @@ public class PlayerManager : MonoBehaviour {
                     if(UIManager.useSkill)
                     {
                         UIManager.useSkill = false;
-                        // Skill is called through WeaponsScript, which is only set for tanks other
-                        // than index 2.
-                        WeaponsScript.Skill();
+                        // Tank index 2 uses PC03 instead of Weapons, as in ApplyNPCDamage.
+                        if (currentTank != 2)
+                        {
+                            WeaponsScript.Skill();
+                        }
+                        else
+                        {
+                            PC03Script.Skill();
+                        }
                     }
                     playerState = PlayerState.wait;
                     break;
