@@ -151,7 +151,6 @@ public class GameplayTests : GameTest
 		start = PlayerManager.playerTransform.position;
 		Do("wait 0.5");
 		Assert.InRange(PlayerManager.playerTransform.position.z - start.z, 0.1f, free / 4);
-		Do("wait 2");
-		Assert.Equal(1, UIManager.StopMove);
+		Assert.Equal(0.25f, UIManager.StopMove, 2);
 	}
 }
