@@ -119,18 +119,11 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
 		public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
 		public void SetTextureScale(string name, Vector2 scale) { scales[name] = scale; }
 		public Vector2 GetTextureOffset(string name) { return offsets.ContainsKey(name) ? offsets[name] : Vector2.zero; }
 		public Vector2 GetTextureScale(string name) { return scales.ContainsKey(name) ? scales[name] : new Vector2(1, 1); }
-		internal override Object Copy()
-		{
-			Material m = (Material)base.Copy();
-			m.offsets = new Dictionary<string, Vector2>(offsets);
-			m.scales = new Dictionary<string, Vector2>(scales);
-			return m;
-		}
 	}
 
 	public class Renderer : Component
@@ -151,7 +144,7 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		[NonSerialized] Mesh _mesh;
-		public Mesh mesh { get { return _mesh ?? (_mesh = new Mesh()); } set { _mesh = value; } }
+		public Mesh mesh { get { return _mesh ?? (_mesh = new Mesh()); } }
 	}
 
 	public class GUITexture : Behaviour

@@ -259,8 +259,7 @@ namespace UnityEngine
 		// parts all theirs; references into the copied hierarchy point at the copies.
 		internal static Object Clone(Object original, Vector3? position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) return original.Copy();
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			bool wasBuilding = building;
 			building = true;

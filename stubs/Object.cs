@@ -25,8 +25,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		internal virtual Object Copy() { return (Object)MemberwiseClone(); }
-
 		public static Object Instantiate(Object original) { return Host.Clone(original, null, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
