@@ -9,9 +9,9 @@ public class DayLogIn : MonoBehaviour {
 	public GameObject[] obj;
 	void Start () {
 		UIManager.isClickButton = false;
-		// Compares only the day of the month, so the same date in another month counts as already
-		// claimed.
-		if(UIManager.preDay==System.DateTime.Now.Day)
+		// preDay holds the claim's date as a day count, so months and years do not wrap it.
+		int today=(System.DateTime.Today-System.DateTime.MinValue).Days;
+		if(UIManager.preDay==today)
 		Destroy(gameObject);
 		else
 		{
@@ -20,9 +20,7 @@ public class DayLogIn : MonoBehaviour {
 		{
 			rewardLabel[i].color = new Color (0.5f,0.5f,0.5f);
 		}
-		// Month boundaries break this check, resetting the streak; the reward then starts from
-		// zero.
-		if(UIManager.preDay!=System.DateTime.Now.Day-1)
+		if(UIManager.preDay!=today-1)
 		UIManager.dayLogIndex=0;	
 		else
 		{
@@ -33,7 +31,7 @@ public class DayLogIn : MonoBehaviour {
 			if(UIManager.dayLogIndex>=3)
 			UIManager.firstDayLogIn[1]=1;
 		}
-		UIManager.preDay=System.DateTime.Now.Day;
+		UIManager.preDay=today;
 		}
 		
 		

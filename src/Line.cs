@@ -74,16 +74,16 @@ public class Line : MonoBehaviour {
 			break;
 		}	
 		Offset();	
-		// Side vector is unit length across the beam, giving a quad 2 units wide; vertices still
-		// use the endpoints, not the moving tip.
+		// Side vector is unit length across the beam, giving a quad 2 units wide from the muzzle to
+		// the moving tip.
 		ChangeMesh(Vector3.Cross( (point2.position-point1.position).normalized,Vector3.up) );
 	}
 	
 	private void ChangeMesh(Vector3 vec){
-		newVertices[0] = point[0].position - vec;
-        newVertices[1] = point[0].position + vec;
-        newVertices[2] = point[1].position - vec;
-        newVertices[3] = point[1].position + vec;
+		newVertices[0] = point1.position - vec;
+        newVertices[1] = point1.position + vec;
+        newVertices[2] = point2.position - vec;
+        newVertices[3] = point2.position + vec;
 		thisMeshFilter.mesh.vertices=newVertices;
 	}
 	void DestroyThis(){

@@ -91,7 +91,8 @@ public class MenuTests : GameTest
 		Assert.Equal("MainMenu", Panels);
 		Assert.Equal(sum, PlayerManager.playerGoldNum);
 
-		PlayerPrefs.SetInt("PreDay", DateTime.Now.Day - 1);
+		// A claim yesterday, which may fall in the month before.
+		PlayerPrefs.SetInt("PreDay", (DateTime.Today.AddDays(-1) - DateTime.MinValue).Days);
 		PlayerPrefs.Save();
 		Boot();
 		Do("wait 1", "wait 3", "Receive");
