@@ -119,7 +119,7 @@ public class DayLogIn : MonoBehaviour {
 			// Must match the digit weights used to position the reels.
 			PlayerManager.AddGold(rewardGold[3]*1000+rewardGold[2]*100+rewardGold[1]*10+rewardGold[0]);
 			Destroy(gameObject);
-			UIManager.UIManagerScript.UpdateMenu(17);
+			UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.DayProps);
 			// Saves after updating gold and the menu so the claim and preDay persist together.
 			UIManager.SaveData();
 			break;

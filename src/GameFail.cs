@@ -32,23 +32,23 @@ public class GameFail : MonoBehaviour {
                 break;
 
             case "Reset":
-                // Menu 6 must exist; removing it before opening menu 5 avoids two game menus.
-                Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-                UIManager.UIManagerScript.UpdateMenu(5);
+                // Game must exist; removing it before opening Loading avoids two game menus.
+                Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+                UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Loading);
                 // Time is restored in case the failure came while paused.
                 Time.timeScale = 1.0f;
                 NGUITools.Destroy(gameObject);
                 break;
 
 		    case "Intensify":
-				// Tells the opened menu to return to state 10 afterwards.
-				UIManager.PreState = 10;
-                UIManager.UIManagerScript.UpdateMenu(8);
+				// Tells the opened menu to return to GameOver afterwards.
+				UIManager.PreState = (int)UIManager.MenuName.GameOver;
+                UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Shop);
                 NGUITools.Destroy(gameObject);
 				break;
 			case "ChangeTank":
-                UIManager.PreState = 10;
-                UIManager.UIManagerScript.UpdateMenu(3);
+                UIManager.PreState = (int)UIManager.MenuName.GameOver;
+                UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.MainMenu);
                 NGUITools.Destroy(gameObject);
                 break;
 		}
@@ -61,8 +61,8 @@ public class GameFail : MonoBehaviour {
         // Waits for the scene load before swapping menus so the new menu belongs to the loaded
         // scene.
         yield return async;
-        Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-        UIManager.UIManagerScript.UpdateMenu(3);
+        Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+        UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.MainMenu);
         NGUITools.Destroy(gameObject);
         Time.timeScale = 1.0f;
     }
@@ -70,7 +70,7 @@ public class GameFail : MonoBehaviour {
     {
         async = Application.LoadLevelAsync(1);
         yield return async;
-        UIManager.UIManagerScript.UpdateMenu(6);
+        UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Game);
         NGUITools.Destroy(gameObject);
         Time.timeScale = 1.0f;
 

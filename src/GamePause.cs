@@ -43,9 +43,9 @@ public class GamePause : MonoBehaviour {
                 break;
             
 			case "Restart":
-			      // Same order as GameFail reset: drop menu 6, open 5, restore time, close pause.
-			      Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-                  UIManager.UIManagerScript.UpdateMenu(5);
+			      // Same order as GameFail reset: drop Game, open Loading, restore time, close pause.
+			      Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+                  UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Loading);
                   Time.timeScale = 1.0f;
                   NGUITools.Destroy(gameObject);
                 break;
@@ -58,17 +58,17 @@ public class GamePause : MonoBehaviour {
     {
         async= Application.LoadLevelAsync(2);
         yield return async;
-        Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
+        Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
         NGUITools.Destroy(gameObject);
-        UIManager.UIManagerScript.UpdateMenu(3);
+        UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.MainMenu);
         Time.timeScale = 1.0f;
     }
      IEnumerator Restart()
     {
         async = Application.LoadLevelAsync(1);
         yield return async;
-        Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-        UIManager.UIManagerScript.UpdateMenu(6);
+        Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+        UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Game);
         Time.timeScale = 1.0f;
         NGUITools.Destroy(gameObject);
     }

@@ -71,8 +71,8 @@ public class GameWin : MonoBehaviour
 			break;
 
 		case "Reset":
-			Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-			UIManager.UIManagerScript.UpdateMenu(5);
+			Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+			UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Loading);
 			Time.timeScale = 1.0f;
 			NGUITools.Destroy(gameObject);
 			break;
@@ -89,8 +89,8 @@ public class GameWin : MonoBehaviour
 			}
 			else{
 				NPCManager.currentWaveNum++;
-				Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
-				UIManager.UIManagerScript.UpdateMenu(5);
+				Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
+				UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Loading);
 				Time.timeScale = 1.0f;
 				NGUITools.Destroy(gameObject);
 			}
@@ -180,7 +180,7 @@ public class GameWin : MonoBehaviour
 		// The old menu and this screen are destroyed only after scene 2 has finished loading.
 		async = Application.LoadLevelAsync(2);
 		yield return async;
-		Destroy(UIManager.UIManagerScript.currentMenu[6].menu.gameObject);
+		Destroy(UIManager.UIManagerScript.currentMenu[(int)UIManager.MenuName.Game].menu.gameObject);
 		UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.MainMenu);
 		NGUITools.Destroy(gameObject);
 		Time.timeScale = 1.0f;

@@ -28,7 +28,7 @@ public class MainMenu : MonoBehaviour {
 				PlayerManager.currentTank = 0;
 				NPCManager.currentWaveNum = 1;
 				//快速跳入游戏
-				UIManager.UIManagerScript.UpdateMenu(5);
+				UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Loading);
 			}
 			else{	//玩过本体游戏
 				UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.SelectLevel);	//打开本体游戏关卡选择界面

@@ -196,6 +196,6 @@ public class PlayerManager : MonoBehaviour {
 
     void GameOver()
     {
-        UIManager.UIManagerScript.UpdateMenu(13);
+        UIManager.UIManagerScript.UpdateMenu((int)UIManager.MenuName.Resurrection);
     }
 }
