@@ -126,7 +126,7 @@ public class Bullet : MonoBehaviour {
 				
 				switch(type){
 					case 1:
-					if (NPCManager.bossbossboss)
+					if (NPCManager.isBossLevel)
 					{
 						// Wave tables are indexed by wave-1, so wave 0 would read index -1; boss
 						// bullets use wave/5 instead.
@@ -143,7 +143,7 @@ public class Bullet : MonoBehaviour {
 					break;
 					
 					case 2:
-					if (NPCManager.bossbossboss)
+					if (NPCManager.isBossLevel)
 					{
 						_currentDamage=NPCAttribute.NpcDamage02[NPCManager.currentWaveNum-1]*2-PlayerManager.playerAttribute[PlayerManager.currentTank].armorPercentage[PlayerManager.playerAttribute[PlayerManager.currentTank].ArmorLevel];
 						if (NPCManager.currentWaveNum <= 10)
@@ -155,7 +155,7 @@ public class Bullet : MonoBehaviour {
 					break;
 					
 					case 3:
-                    if (NPCManager.bossbossboss)
+                    if (NPCManager.isBossLevel)
 					{
 						_currentDamage = NPCAttribute.NpcDamage03[NPCManager.currentWaveNum - 1] * 2 - PlayerManager.playerAttribute[PlayerManager.currentTank].armorPercentage[PlayerManager.playerAttribute[PlayerManager.currentTank].ArmorLevel];
 						if (NPCManager.currentWaveNum <= 10)
@@ -174,7 +174,7 @@ public class Bullet : MonoBehaviour {
 					break;
 					
 					case 4:
-					if (NPCManager.bossbossboss)
+					if (NPCManager.isBossLevel)
 					{
 						_currentDamage=NPCAttribute.NpcDamage04[NPCManager.currentWaveNum-1]*2-PlayerManager.playerAttribute[PlayerManager.currentTank].armorPercentage[PlayerManager.playerAttribute[PlayerManager.currentTank].ArmorLevel];
 						if (NPCManager.currentWaveNum <= 10)
@@ -187,7 +187,7 @@ public class Bullet : MonoBehaviour {
 					break;
 					
 					case 5:
-					if (NPCManager.bossbossboss)
+					if (NPCManager.isBossLevel)
 					{
 						_currentDamage=NPCAttribute.BossDamage01[NPCManager.currentWaveNum/5]*2-PlayerManager.playerAttribute[PlayerManager.currentTank].armorPercentage[PlayerManager.playerAttribute[PlayerManager.currentTank].ArmorLevel];
 						if (NPCManager.currentWaveNum <= 10)

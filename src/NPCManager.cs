@@ -9,7 +9,7 @@ public class NPCManager : MonoBehaviour {
 	static public int currentWaveNum = 1;//当前关卡
 	static public int WaveTime;//本关用时（秒）
 	static public bool destroyNPCBullet;
-	static public bool bossbossboss;//boss关
+	static public bool isBossLevel;//boss关
 	/// <summary>
 	/// 0-5 the tutorial's steps, the last one "tutorial done".
 	/// </summary>
@@ -38,7 +38,7 @@ public class NPCManager : MonoBehaviour {
 		UIManager.selectPlayerTarget = false;
 		PlayerManager.playerTarget = null;
 		PlayerManager.playerScoreNum = 0;
-		bossbossboss = currentWaveNum % 5 == 0;
+		isBossLevel = currentWaveNum % 5 == 0;
 
 		SceneNpc = new NPC[25];
 		for(int i = 0; i < spawnPos.Length; i++)
@@ -46,7 +46,7 @@ public class NPCManager : MonoBehaviour {
 			SceneNpc[i + 1] = ObjectBuffer.InstantiateObject(0, i, spawnPos[i].position, spawnPos[i].rotation).GetComponent<NPC>();
 		}
 		BossObj = null;
-		if(bossbossboss)
+		if(isBossLevel)
 		{
 			BossObj = (GameObject)Instantiate(bossPrefab, bossPos.position, bossPos.rotation);
 			_bossTip = ShowTip(bossTip);

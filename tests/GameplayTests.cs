@@ -65,7 +65,7 @@ public class GameplayTests : GameTest
 		PlayerManager.playerAttribute[0].weaponsLevel = 10;
 		PlayerManager.playerAttribute[0].ArmorLevel = 10;
 		Level(5);
-		Assert.True(NPCManager.bossbossboss);
+		Assert.True(NPCManager.isBossLevel);
 		Assert.Single(Active("Tipboss(Clone)"));
 		Assert.Single(Active("Tipwarn(Clone)"));
 		WaitFor(() => Play.BossHealth() < 6230, 20);
