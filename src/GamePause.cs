@@ -26,10 +26,10 @@ public class GamePause : MonoBehaviour {
                 break;
             case "Music":
 			// Toggles only between 0 and 1; other values are left as they are.
-			if(UIManager.SoundVulome==0)
-			UIManager.SoundVulome=1;
-			else if(UIManager.SoundVulome==1)
-			UIManager.SoundVulome=0;
+			if(UIManager.SoundVolume==0)
+			UIManager.SoundVolume=1;
+			else if(UIManager.SoundVolume==1)
+			UIManager.SoundVolume=0;
 			// Apply the volume before refreshing the icon so both match.
 			UIManager.UIManagerScript.SoundChange();
 		    Change ();		
@@ -76,7 +76,7 @@ public class GamePause : MonoBehaviour {
 	void Change()
 	{
 		// kg1 marks sound on; any value other than 1 shows kg2.
-		if(UIManager.SoundVulome==1)
+		if(UIManager.SoundVolume==1)
 		{
 		musicSprite.spriteName="kg1";
 		}

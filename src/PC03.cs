@@ -119,7 +119,7 @@ public class PC03 : MonoBehaviour {
 			return;
 		}
 		if(!audio.isPlaying){
-			audio.volume = UIManager.SoundVulome * 0.5f;
+			audio.volume = UIManager.SoundVolume * 0.5f;
 			audio.Play();
 		}
 

@@ -10,10 +10,10 @@ public class Setting : MonoBehaviour {
 		switch(obj.name)
 		{
 		case "Music":
-			if(UIManager.SoundVulome == 0)
-				UIManager.SoundVulome = 1;
-			else if(UIManager.SoundVulome == 1)
-				UIManager.SoundVulome = 0;
+			if(UIManager.SoundVolume == 0)
+				UIManager.SoundVolume = 1;
+			else if(UIManager.SoundVolume == 1)
+				UIManager.SoundVolume = 0;
 			UIManager.UIManagerScript.SoundChange();
 			break;
 		case "Quality":

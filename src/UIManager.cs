@@ -15,7 +15,7 @@ public class UIManager : MonoBehaviour {
 	static public GameObject SpecialEffect;//特效父节点
 	static public GameObject[] Joystick = new GameObject[2];
 
-	static public float SoundVulome = 1;
+	static public float SoundVolume = 1;
 	static public string currentLang = "Chinese";
 	static public int gameQuality = 0;
 	static public int gameModeVal = 0;//0普通 1困难
@@ -76,18 +76,18 @@ public class UIManager : MonoBehaviour {
 	{
 		audio.clip = backSound[i];
 		audio.loop = loop;
-		audio.volume = SoundVulome;
+		audio.volume = SoundVolume;
 		audio.Play();
 	}
 
 	public void SoundChange()
 	{
-		audio.volume = SoundVulome;
+		audio.volume = SoundVolume;
 	}
 
 	static public void PlayMusic(AudioClip clip)
 	{
-		UIManagerScript.audio.PlayOneShot(clip, SoundVulome);
+		UIManagerScript.audio.PlayOneShot(clip, SoundVolume);
 	}
 
 	/// <summary>
@@ -139,7 +139,7 @@ public class UIManager : MonoBehaviour {
 		SaveArray("Guide", NPCManager.guide);
 		PlayerPrefs.SetInt("PreDay", preDay);
 		PlayerPrefs.SetInt("DayLogIndex", dayLogIndex);
-		PlayerPrefs.SetFloat("Sound", SoundVulome);
+		PlayerPrefs.SetFloat("Sound", SoundVolume);
 		PlayerPrefs.SetInt("Quality", gameQuality);
 		PlayerPrefs.SetString("Lang", currentLang);
 		PlayerPrefs.SetInt("UnlockAllLevels", UnlockAllLevels);
@@ -169,7 +169,7 @@ public class UIManager : MonoBehaviour {
 		LoadArray("Guide", NPCManager.guide);
 		preDay = PlayerPrefs.GetInt("PreDay", preDay);
 		dayLogIndex = PlayerPrefs.GetInt("DayLogIndex", dayLogIndex);
-		SoundVulome = PlayerPrefs.GetFloat("Sound", SoundVulome);
+		SoundVolume = PlayerPrefs.GetFloat("Sound", SoundVolume);
 		gameQuality = PlayerPrefs.GetInt("Quality", gameQuality);
 		currentLang = PlayerPrefs.GetString("Lang", currentLang);
 		UnlockAllLevels = PlayerPrefs.GetInt("UnlockAllLevels", UnlockAllLevels);

@@ -220,7 +220,7 @@ public class MenuTests : GameTest
 		UIManager.oneLevelStarNum[2] = 3;
 		UIManager.getReward[2] = 1;
 		NPCManager.guide[6] = 1;
-		UIManager.SoundVulome = 0;
+		UIManager.SoundVolume = 0;
 		UIManager.UnlockAllLevels = 1;
 		UIManager.SaveData();
 		Boot();
@@ -231,7 +231,7 @@ public class MenuTests : GameTest
 		Assert.Equal(3, UIManager.oneLevelStarNum[2]);
 		Assert.Equal(1, UIManager.getReward[2]);
 		Assert.Equal(1, NPCManager.guide[6]);
-		Assert.Equal(0, UIManager.SoundVulome);
+		Assert.Equal(0, UIManager.SoundVolume);
 		Assert.Equal(1, UIManager.UnlockAllLevels);
 	}
 }
