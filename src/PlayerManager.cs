@@ -18,13 +18,11 @@ public class PlayerManager : MonoBehaviour {
     static public Weapons WeaponsScript;
     static public PC03 PC03Script;
 
-    static public PlayerManager.PlayerState playerState;
+    static public PlayerState playerState;
     static public PlayerManager playerManagerScript;
 
-    //ť
     static public PlayerAttribute[] playerAttribute = new PlayerAttribute[3];
 
-    //ҵ
     static public int playerGoldNum;
     static public int playerScoreNum;
     static public int currentTank = 0;
@@ -58,19 +56,16 @@ public class PlayerManager : MonoBehaviour {
         playerState = PlayerState.birth;
     }
 
-    //ӷ
     static public void AddScore(int num)
     {
         playerScoreNum += num;
     }
 
-    //Ӿҵ
     static public void AddGold(int num)
     {
         playerGoldNum += num;
     }
 
-    //ľҵ
     static public bool LessenGold(int num)
     {
         // Gold is only spent when the full amount is available; otherwise it is left unchanged and
@@ -86,7 +81,6 @@ public class PlayerManager : MonoBehaviour {
         return true;
     }
 
-    //ûͷѪ
     static public void AddHP(float hp)
     {
         playerHP += hp;
@@ -165,7 +159,7 @@ public class PlayerManager : MonoBehaviour {
                     // explosion and the GameOver invoke are not repeated every frame.
                     playerState = PlayerState.wait;
                     Instantiate(playerExplo, playerTransform.position, playerTransform.rotation);
-                    ObjectBuffer.InstantiateObject(4, 0, playerTransform.position, Quaternion.Euler(-90, 0, 0));  //Ⱦ
+                    ObjectBuffer.InstantiateObject(4, 0, playerTransform.position, Quaternion.Euler(-90, 0, 0));
                     playerTransform.gameObject.SetActive(false);
                     UIManager.gameState = UIManager.GameState.GameOver;
                     // The 3-second delay lets the explosion play before the menu opens.
