@@ -104,7 +104,7 @@ public class Boss : MonoBehaviour
                 ObjectBuffer.InstantiateObject(4, 0, _thisTransform.position, Quaternion.Euler(-90, 0, 0));
             Instantiate(explosions, _thisTransform.position + new Vector3(0, 5, 0), explosions.rotation);     
             if(UIManager.gameQuality==0)
-            ObjectBuffer.InstantiateObject(4, UnityEngine.Random.Range(1, 3), _thisTransform.position, Quaternion.Euler(-90, 0, 0));
+            ObjectBuffer.InstantiateObject(4, Random.Range(1, 3), _thisTransform.position, Quaternion.Euler(-90, 0, 0));
             PlayerManager.AddScore(100); 
         }
     }
@@ -120,8 +120,8 @@ public class Boss : MonoBehaviour
             _bloodBar.localScale = Vector3.one;
             bloodSprite = _bloodBar.GetComponent<UISprite>();
         }
-        Vector3 worldPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
-        Vector3 NGUIPos = UIManager.UIManagerScript.uiCamera.ScreenToWorldPoint(worldPos);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
+        Vector3 NGUIPos = UIManager.UIManagerScript.uiCamera.ScreenToWorldPoint(screenPos);
         _bloodBar.position = new Vector3(NGUIPos.x, NGUIPos.y, 1);
         // Offset is applied in local UI units after placing at the projected screen point, lifting
         // the bar 50 above the boss.

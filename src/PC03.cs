@@ -190,9 +190,9 @@ public class PC03 : MonoBehaviour {
 	/// deep.
 	/// </summary>
 	public void Skill(){
-		Vector3 posLeft = Camera.main.WorldToScreenPoint(_thisTransform.position);
-		if(posLeft.x > Screen.width/2-50 && posLeft.x < Screen.width/2+50){
-			if(posLeft.y > Screen.height/2-50 && posLeft.y < Screen.height/2+50){
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
+		if(screenPos.x > Screen.width/2-50 && screenPos.x < Screen.width/2+50){
+			if(screenPos.y > Screen.height/2-50 && screenPos.y < Screen.height/2+50){
 				ObjectBuffer.InstantiateObject(1, 10, _thisTransform.position + new Vector3(0,50,10), Quaternion.identity);
 			}else{
 				Vector3 posMonster = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/2, Screen.height/2, 56));
@@ -263,8 +263,8 @@ public class PC03 : MonoBehaviour {
     {
         Vector3 pos = _thisTransform.position;
         for(int i = 0; i < 12; i++){
-            Vector3 posMonster = new Vector3(Mathf.Cos((Mathf.PI / 6) * i) * 20, 0, Mathf.Sin((Mathf.PI / 6) * i) * 20);
-            ObjectBuffer.InstantiateObject(1, 9, posMonster + pos, Quaternion.identity);
+            Vector3 offset = new Vector3(Mathf.Cos((Mathf.PI / 6) * i) * 20, 0, Mathf.Sin((Mathf.PI / 6) * i) * 20);
+            ObjectBuffer.InstantiateObject(1, 9, offset + pos, Quaternion.identity);
         }
     }
     public GameObject shield;

@@ -66,8 +66,8 @@ public class Weapons : MonoBehaviour {
 	/// </summary>
 	public void Skill()
 	{
-		Vector3 posLeft = Camera.main.WorldToScreenPoint(_thisTransform.position);
-		if(posLeft.x > Screen.width/2-50 && posLeft.x < Screen.width/2+50 && posLeft.y > Screen.height/2-50 && posLeft.y < Screen.height/2+50)
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(_thisTransform.position);
+		if(screenPos.x > Screen.width/2-50 && screenPos.x < Screen.width/2+50 && screenPos.y > Screen.height/2-50 && screenPos.y < Screen.height/2+50)
 		{
 			ObjectBuffer.InstantiateObject(1, 10, _thisTransform.position + new Vector3(0,50,10), Quaternion.identity);
 		}
@@ -98,8 +98,8 @@ public class Weapons : MonoBehaviour {
 		Vector3 pos = _thisTransform.position;
 		for(int i = 0; i < 12; i++)
 		{
-			Vector3 posMonster = new Vector3(Mathf.Cos((Mathf.PI / 6) * i) * 20, 0, Mathf.Sin((Mathf.PI / 6) * i) * 20);
-			ObjectBuffer.InstantiateObject(1, 9, posMonster + pos, Quaternion.identity);
+			Vector3 offset = new Vector3(Mathf.Cos((Mathf.PI / 6) * i) * 20, 0, Mathf.Sin((Mathf.PI / 6) * i) * 20);
+			ObjectBuffer.InstantiateObject(1, 9, offset + pos, Quaternion.identity);
 		}
 	}
 }
