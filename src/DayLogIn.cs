@@ -10,7 +10,7 @@ public class DayLogIn : MonoBehaviour {
 	void Start () {
 		UIManager.isClickButton = false;
 		// preDay holds the claim's date as a day count, so months and years do not wrap it.
-		int today=(System.DateTime.Today-System.DateTime.MinValue).Days;
+		int today=(DateTime.Today-DateTime.MinValue).Days;
 		if(UIManager.preDay==today)
 		Destroy(gameObject);
 		else

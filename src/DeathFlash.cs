@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class DeathFlash : MonoBehaviour {
 	public UITexture deadthSprite;
-    private float a;
 	
 	// Update is called once per frame
 	void Update () {
@@ -14,8 +13,7 @@ public class DeathFlash : MonoBehaviour {
 			}
 			else if(PlayerManager.playerHP < 20)
 			{
-			    a = Mathf.PingPong(Time.time*3, 1);
-		        deadthSprite.alpha = a;
+		        deadthSprite.alpha = Mathf.PingPong(Time.time*3, 1);
 			}
 			else
 			{

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// its helpers.
 /// </summary>
 public class Line : MonoBehaviour {
-	private UnityEngine.MeshFilter thisMeshFilter;
+	private MeshFilter thisMeshFilter;
 	
 	public Transform[] point;
 	private Transform point1;
@@ -13,7 +13,7 @@ public class Line : MonoBehaviour {
 	
 	string moveState="move1";
 	
-	private UnityEngine.MeshRenderer thisMeshRender;
+	private MeshRenderer thisMeshRender;
 	[HideInInspector]
 	public bool moveOver;
 

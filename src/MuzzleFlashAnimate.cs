@@ -22,7 +22,7 @@ public class MuzzleFlashAnimate : MonoBehaviour {
 		_thisTransform.LookAt(Camera.main.transform);
 		
 		//火花随即缩小放大
-		_thisTransform.localScale=Vector3.one*Random.Range(0.5f,1.5f);;
+		_thisTransform.localScale=Vector3.one*Random.Range(0.5f,1.5f);
 		
 		//火花z轴随机旋转
 		if(rotationAxis=="z"){
