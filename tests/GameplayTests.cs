@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-8, 10-12 and 17: a level, its enemies and boss, the props and the tutorial.
+// A level, its enemies and boss, the props and the tutorial.
 public class GameplayTests : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5, 9-14, 18-20 and 22: booting, the menus and what they save.
+// Booting, the menus and what they save.
 public class MenuTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 15, 16 and 21: purchases (billing answers unpaid; a test plays the paid answer), ads, sprites.
+// Purchases (billing answers unpaid; a test plays the paid answer), ads, sprites.
 public class PurchaseTests : GameTest
 {
 	// What the billing host sends once paid.
